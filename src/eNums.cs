@@ -1,0 +1,7 @@
+namespace MelvinixCore.Classes
+{
+  public static class eNums
+  {
+    public enum MailType { GUEST }
+  }
+}
