@@ -1,4 +1,4 @@
-using System.Windows.Forms;
+using System.Threading;
 using Xunit;
 
 namespace CalsaVel.Tests
@@ -8,12 +8,13 @@ namespace CalsaVel.Tests
     [Fact]
     public void StartOpensTheWindowAndCloseEndsTheProgram()
     {
-      var main = Ui.Start(() => typeof(frmCreateVoucher).Assembly.EntryPoint.Invoke(null, null));
+      ManualResetEventSlim ended = new ManualResetEventSlim();
+      Ui.Run(() => { typeof(frmCreateVoucher).Assembly.EntryPoint.Invoke(null, null); ended.Set(); });
       frmCreateVoucher form = Ui.Find<frmCreateVoucher>();
       Assert.Equal("Create Voucher", form.On(() => form.Text));
 
       form.Press("btnClose");
-      Assert.True(main.Join(10000));
+      Assert.True(ended.Wait(10000));
       Assert.True(form.IsDisposed);
     }
   }

@@ -1,3 +1,4 @@
+using DevExpress.XtraEditors;
 using System;
 using System.Linq;
 using System.Reflection;
@@ -9,16 +10,49 @@ using Xunit;
 
 namespace CalsaVel.Tests
 {
-  // Drives the program's windows from the test thread: each window runs its own message loop on
-  // a UI thread, as the program's start does, and the test reaches it through Invoke.
+  // Drives the program's windows from the test thread. They all run on one UI thread with one
+  // message loop that lives as long as the tests, since Mono hands every await's continuation to
+  // the first UI thread. The test reaches the windows through Invoke.
   static class Ui
   {
-    public static Thread Start(ThreadStart main)
+    static readonly Control host = StartThread();
+
+    static Control StartThread()
     {
-      Thread thread = new Thread(main) { IsBackground = true };
+      Control control = null;
+      ManualResetEventSlim ready = new ManualResetEventSlim();
+      Thread thread = new Thread(() =>
+      {
+        control = new Control();
+        control.CreateControl();
+        ready.Set();
+        // The program's own start ends this loop too when its window closes.
+        while (true)
+          Application.Run();
+      }) { IsBackground = true };
       thread.SetApartmentState(ApartmentState.STA);
       thread.Start();
-      return thread;
+      ready.Wait();
+      return control;
+    }
+
+    public static void Run(Action main)
+    {
+      host.BeginInvoke(main);
+    }
+
+    public static frmCreateVoucher Open()
+    {
+      Run(() => new frmCreateVoucher().Show());
+      return Find<frmCreateVoucher>();
+    }
+
+    // Closes every window that a test left open.
+    public static void CloseAll()
+    {
+      foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+        form.Do(() => form.Close());
+      Until(() => Application.OpenForms.Count == 0);
     }
 
     public static T Find<T>(Func<T, bool> match = null) where T : Form
@@ -52,6 +86,47 @@ namespace CalsaVel.Tests
     public static T On<T>(this Control control, Func<T> read)
     {
       return (T)control.Invoke(read);
+    }
+
+    public static void Do(this Control control, Action act)
+    {
+      control.Invoke(act);
+    }
+
+    // Waits for the message box with this caption, answers it with the button and returns its text.
+    public static string Answer(string caption, string button = "OK")
+    {
+      Form box = Find<Form>(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption);
+      string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+      box.Do(() => box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
+      Until(() => !Application.OpenForms.Cast<Form>().Contains(box));
+      return text;
+    }
+
+    public static void WaitForSponsors(frmCreateVoucher form)
+    {
+      Until(() => form.On(() => form.Field<LookUpEdit>("lueSponsors").Items.Count) > 0);
+    }
+
+    // Picks the sponsor, sets amount and recipient, presses Create Voucher and answers Yes.
+    public static void CreateVoucher(frmCreateVoucher form, int sponsorCode)
+    {
+      form.Do(() =>
+      {
+        form.Field<LookUpEdit>("lueSponsors").EditValue = sponsorCode;
+        form.Field<SpinEdit>("seAmount").EditValue = 120m;
+        form.Field<TextEdit>("txtRecipientName").Text = "Ann Smith";
+      });
+      form.Press("btnCreateVoucher");
+      Assert.StartsWith("Continue to create a voucher for amount of  120", Answer("Save", "Yes"));
+    }
+  }
+
+  public abstract class UiTest : IDisposable
+  {
+    public void Dispose()
+    {
+      Ui.CloseAll();
     }
   }
 }

@@ -1,0 +1,108 @@
+extern alias stubs;
+using DevExpress.XtraEditors;
+using MelvinixDataLib;
+using RestClasses;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CalsaVel.Tests
+{
+  // Starts the voucher service stand-in at the address that App.config gives.
+  public class Service : IDisposable
+  {
+    public Service() { stubs::VoucherService.Program.Start(VoucherDL.GetVoucherConfig().URL); }
+    public void Dispose() { stubs::VoucherService.Program.Stop(); }
+  }
+
+  [CollectionDefinition("service")]
+  public class ServiceCollection : ICollectionFixture<Service> { }
+
+  [Collection("service")]
+  public class ServiceTests : UiTest
+  {
+    [Fact]
+    public void LoadFillsTheSponsorLookup()
+    {
+      frmCreateVoucher form = Ui.Open();
+      Ui.WaitForSponsors(form);
+      Assert.Contains("City Mall", form.On(() => form.Field<LookUpEdit>("lueSponsors").Items.Cast<Sponsor>().Select(s => s.SponsorName).ToList()));
+    }
+
+    [Fact]
+    public void CreateVoucherShowsTheVoucher()
+    {
+      frmCreateVoucher form = Ui.Open();
+      Ui.WaitForSponsors(form);
+      Ui.CreateVoucher(form, 2);
+      Ui.Until(() => form.On(() => form.Field<Control>("pdfViewer1").Controls.Count) == 1);
+      Assert.True(form.On(() => form.Field<GetVoucherResponse>("responseV").VoucherID) > 0);
+    }
+
+    [Fact]
+    public void CreateVoucherWithNoSponsorAsksForOne()
+    {
+      frmCreateVoucher form = Ui.Open();
+      Ui.WaitForSponsors(form);
+      form.Press("btnCreateVoucher");
+      Assert.Equal("Please select a sponsor.", Ui.Answer("Save"));
+    }
+
+    [Fact]
+    public void CreateVoucherShowsTheMessageOfAFailure()
+    {
+      frmCreateVoucher form = Ui.Open();
+      Ui.WaitForSponsors(form);
+      // A sponsor that the service no longer knows.
+      form.Do(() => form.Field<BindingSource>("bsSponsor").DataSource = new List<Sponsor> { new Sponsor { SponsorCode = 99, SponsorName = "Closed" } });
+      Ui.CreateVoucher(form, 99);
+      Assert.Equal("Unknown sponsor 99.", Ui.Answer("Failure"));
+    }
+
+    [Fact]
+    public async Task UpdateSponsorChangesTheSponsor()
+    {
+      Sponsor sponsor = (await clsVoucher.GetSponsorList()).sponsors.First(s => s.SponsorCode == 3);
+      sponsor.SponsorName = "Harbour Club";
+      sponsor.branchSponsors[0].DebtorsNumber = "D2003";
+
+      Assert.Equal(CallStatusFlag.Success, (await clsVoucher.UpdateSponsor(sponsor)).CallStatusFlag);
+      Sponsor updated = (await clsVoucher.GetSponsorList()).sponsors.First(s => s.SponsorCode == 3);
+      Assert.Equal("Harbour Club", updated.SponsorName);
+      Assert.Equal("D2003", updated.branchSponsors[0].DebtorsNumber);
+    }
+
+    static async Task<int> NewVoucher(double amount)
+    {
+      return (await clsVoucher.GetVoucher(new VoucherRequest { Amount = amount, SponsorCode = 1, Recipient = "Bo" })).VoucherID;
+    }
+
+    // The stand-in makes the barcode from the voucher's ID.
+    static string Barcode(int voucherID)
+    {
+      return "GV" + voucherID.ToString("D8");
+    }
+
+    [Fact]
+    public async Task BalanceOfANewVoucherIsItsAmount()
+    {
+      int id = await NewVoucher(200);
+      Assert.Equal(200, (await clsVoucher.GetVoucherBalance(Barcode(id))).Balance);
+      Assert.Equal(CallStatusFlag.Failure, (await clsVoucher.GetVoucherBalance("none")).CallStatusFlag);
+    }
+
+    [Fact]
+    public async Task RedeemLowersTheBalanceAndRefusesMoreThanIt()
+    {
+      int id = await NewVoucher(100);
+      Assert.Equal(CallStatusFlag.Success, (await clsVoucher.GetRedeemVoucher(new VoucherDeduct { VoucherID = id, Amount = 30 })).CallStatusFlag);
+      Assert.Equal(70, (await clsVoucher.GetVoucherBalance(Barcode(id))).Balance);
+
+      Assert.Equal(CallStatusFlag.Failure, (await clsVoucher.GetRedeemVoucher(new VoucherDeduct { VoucherID = id, Amount = 71 })).CallStatusFlag);
+      Assert.Equal(70, (await clsVoucher.GetVoucherBalance(Barcode(id))).Balance);
+    }
+  }
+}
