@@ -35,11 +35,10 @@ namespace CalsaVel.Tests
     [Fact]
     public void CreateVoucherShowsTheVoucher()
     {
-      frmCreateVoucher form = Ui.Open();
-      Ui.WaitForSponsors(form);
-      Ui.CreateVoucher(form, 2);
-      Ui.Until(() => form.On(() => form.Field<Control>("pdfViewer1").Controls.Count) == 1);
+      frmCreateVoucher form = Ui.OpenWithVoucher();
       Assert.True(form.On(() => form.Field<GetVoucherResponse>("responseV").VoucherID) > 0);
+      // An A4 page at 96 DPI.
+      Assert.Equal(793, form.On(() => ((PictureBox)form.Field<Control>("pdfViewer1").Controls[0]).Image.Width));
     }
 
     [Fact]

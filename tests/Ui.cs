@@ -120,6 +120,21 @@ namespace CalsaVel.Tests
       form.Press("btnCreateVoucher");
       Assert.StartsWith("Continue to create a voucher for amount of  120", Answer("Save", "Yes"));
     }
+
+    // Opens the window and creates a voucher, which then shows in the viewer.
+    public static frmCreateVoucher OpenWithVoucher()
+    {
+      frmCreateVoucher form = Open();
+      WaitForSponsors(form);
+      CreateVoucher(form, 2);
+      Until(() => form.On(() => form.Field<Control>("pdfViewer1").Controls.Count) == 1);
+      return form;
+    }
+
+    public static T Child<T>(this Control parent, Func<T, bool> match) where T : Control
+    {
+      return parent.Controls.OfType<T>().FirstOrDefault(match) ?? parent.Controls.Cast<Control>().Select(c => c.Child(match)).FirstOrDefault(c => c != null);
+    }
   }
 
   public abstract class UiTest : IDisposable
