@@ -4,8 +4,10 @@
  * system.net/mailSettings.
  */
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Windows.Forms;
 using MelvinixCore.Classes;
@@ -59,6 +61,7 @@ namespace MelvinixShared.Classes.Helpers
       {
         using (MailMessage mail = new MailMessage())
         {
+          mail.From = new MailAddress(((SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp")).From);
           mail.To.Add(txtTo.Text);
           mail.Subject = txtSubject.Text;
           mail.Body = txtBody.Text;

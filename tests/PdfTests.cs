@@ -12,6 +12,13 @@ namespace CalsaVel.Tests
   [Collection("service")]
   public class PdfTests : UiTest
   {
+    readonly Service service;
+
+    public PdfTests(Service service)
+    {
+      this.service = service;
+    }
+
     static int PrintJobs()
     {
       Process lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W all -o") { RedirectStandardOutput = true, UseShellExecute = false });
@@ -58,20 +65,43 @@ namespace CalsaVel.Tests
       Assert.Equal("No voucher loaded.", Ui.Answer("Export PNG"));
     }
 
-    [Fact]
-    public void MailSavesTheVoucherInTheTempFolder()
+    // Presses e-Mail on a created voucher, which opens the mail form on the saved PDF.
+    static frmSendMailC OpenMail(out string file)
     {
       frmCreateVoucher form = Ui.OpenWithVoucher();
       int id = form.On(() => form.Field<GetVoucherResponse>("responseV").VoucherID);
       // The folder beside the running exe, which here is the test host's.
-      string file = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp", "Gift Voucher - " + id + ".pdf");
+      file = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp", "Gift Voucher - " + id + ".pdf");
       Directory.CreateDirectory(Path.GetDirectoryName(file));
       File.Delete(file);
-
       form.Press("btnMail");
-      frmSendMailC mail = Ui.Find<frmSendMailC>();
+      return Ui.Find<frmSendMailC>();
+    }
+
+    [Fact]
+    public void MailSendsTheSavedVoucher()
+    {
+      frmSendMailC mail = OpenMail(out string file);
       Assert.Equal(file, mail.On(() => mail.MailAttachment).Replace('\\', '/'));
       Assert.Equal("%PDF", new string(File.ReadAllText(file).Take(4).ToArray()));
+      int printed = service.Printed.Count;
+
+      mail.Do(() => mail.Field<TextBox>("txtTo").Text = "guest@example.com");
+      mail.Press("btnSend");
+      string received = null;
+      Ui.Until(() => (received = service.Printed.Skip(printed).FirstOrDefault()) != null);
+      Assert.Equal("Mail from vouchers@localhost to guest@example.com: GIFT VOUCHER; attachments: " + Path.GetFileName(file), received);
+      File.Delete(file);
+    }
+
+    [Fact]
+    public void MailWithNoAddressIsRefused()
+    {
+      frmSendMailC mail = OpenMail(out string file);
+      int printed = service.Printed.Count;
+      mail.Press("btnSend");
+      Assert.Equal("Please enter the address to send to.", Ui.Answer("Send Mail"));
+      Assert.Equal(printed, service.Printed.Count);
       File.Delete(file);
     }
   }

@@ -1,21 +1,44 @@
-extern alias stubs;
 using DevExpress.XtraEditors;
 using MelvinixDataLib;
 using RestClasses;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net.Mail;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
 namespace CalsaVel.Tests
 {
-  // Starts the voucher service stand-in at the address that App.config gives.
+  // Starts the stand-in of the voucher service and mail server where App.config points, and
+  // keeps the lines that it prints.
   public class Service : IDisposable
   {
-    public Service() { stubs::VoucherService.Program.Start(VoucherDL.GetVoucherConfig().URL); }
-    public void Dispose() { stubs::VoucherService.Program.Stop(); }
+    public readonly ConcurrentQueue<string> Printed = new ConcurrentQueue<string>();
+    readonly Process process;
+
+    public Service()
+    {
+      string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/VoucherService/bin/Debug/net10.0/VoucherService.dll");
+      process = Process.Start(new ProcessStartInfo("dotnet", "\"" + stub + "\" " + VoucherDL.GetVoucherConfig().URL + " " + new SmtpClient().Port)
+      {
+        UseShellExecute = false,
+        RedirectStandardOutput = true
+      });
+      process.OutputDataReceived += (s, e) => Printed.Enqueue(e.Data);
+      process.BeginOutputReadLine();
+      Ui.Until(() => Printed.Count > 0);
+    }
+
+    public void Dispose()
+    {
+      process.Kill();
+      process.WaitForExit();
+    }
   }
 
   [CollectionDefinition("service")]

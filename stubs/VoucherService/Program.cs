@@ -1,9 +1,13 @@
 /*
- * Stand-in for the voucher web service, which can't be had here. It answers RestService's five
- * GET endpoints on an HttpListener, from the sponsors in sponsors.json and the vouchers that it
- * issues while it runs.
- * Start: mono VoucherService.exe [service URL, default http://127.0.0.1:5080/]
+ * Stand-in for the voucher web service and the mail server, which can't be had here.
+ * The service answers RestService's five GET endpoints on an HttpListener, from the sponsors in
+ * sponsors.json and the vouchers that it issues while it runs. The mail server is netDumbster's
+ * SMTP receiver: it prints each mail's from, to, subject and attachment names and saves the mail
+ * in the mail folder beside the exe.
+ * Start: dotnet run --project stubs/VoucherService [service URL, default http://127.0.0.1:5080/] [SMTP port, default 2525]
  */
+using MimeKit;
+using netDumbster.smtp;
 using Newtonsoft.Json;
 using RestClasses;
 using System;
@@ -12,7 +16,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Fonts.Standard14Fonts;
@@ -32,43 +35,21 @@ namespace VoucherService
     static readonly string folder = AppDomain.CurrentDomain.BaseDirectory;
     static readonly List<Voucher> vouchers = new List<Voucher>();
     static List<Sponsor> sponsors;
-    static HttpListener listener;
 
     static void Main(string[] args)
     {
-      Start(args.Length > 0 ? args[0] : "http://127.0.0.1:5080/");
-      Console.WriteLine("Voucher service is running; Ctrl+C stops it.");
-      Thread.Sleep(Timeout.Infinite);
-    }
-
-    public static void Start(string url)
-    {
+      string url = args.Length > 0 ? args[0] : "http://127.0.0.1:5080/";
+      int smtpPort = args.Length > 1 ? int.Parse(args[1]) : 2525;
       sponsors = JsonConvert.DeserializeObject<List<Sponsor>>(File.ReadAllText(Path.Combine(folder, "sponsors.json")));
-      vouchers.Clear();
-      listener = new HttpListener();
+      HttpListener listener = new HttpListener();
       listener.Prefixes.Add(url);
       listener.Start();
-      new Thread(Serve) { IsBackground = true }.Start();
-    }
-
-    public static void Stop()
-    {
-      listener.Close();
-    }
-
-    static void Serve()
-    {
+      SimpleSmtpServer smtp = SimpleSmtpServer.Start(smtpPort);
+      smtp.MessageReceived += (s, e) => Received(e.Message);
+      Console.WriteLine("Voucher service at " + url + " and mail server on port " + smtpPort + " are running; Ctrl+C stops them.");
       while (true)
       {
-        HttpListenerContext context;
-        try
-        {
-          context = listener.GetContext();
-        }
-        catch (Exception)
-        {
-          return;
-        }
+        HttpListenerContext context = listener.GetContext();
         try
         {
           string json = context.Request.QueryString[0];
@@ -152,6 +133,15 @@ namespace VoucherService
         return Fail<GetVoucherredemptionResponse>("The amount must be above zero and at most the balance of " + voucher.Balance + ".");
       voucher.Balance -= amount;
       return new GetVoucherredemptionResponse { Message = "Redeemed " + amount + "; the balance is " + voucher.Balance + "." };
+    }
+
+    static void Received(SmtpMessage mail)
+    {
+      MimeMessage message = MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(mail.Data)));
+      Console.WriteLine("Mail from " + mail.FromAddress + " to " + string.Join(", ", mail.ToAddresses.Select(a => a.ToString())) +
+        ": " + mail.Subject + "; attachments: " + string.Join(", ", message.Attachments.OfType<MimePart>().Select(p => p.FileName)));
+      Directory.CreateDirectory(Path.Combine(folder, "mail"));
+      File.WriteAllText(Path.Combine(folder, "mail", DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + ".eml"), mail.Data);
     }
   }
 }
