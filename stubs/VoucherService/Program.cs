@@ -23,14 +23,14 @@ using UglyToad.PdfPig.Writer;
 
 namespace VoucherService
 {
-  public class Voucher
+  class Voucher
   {
     public int VoucherID;
     public string Barcode;
     public double Balance;
   }
 
-  public static class Program
+  static class Program
   {
     static readonly string folder = AppDomain.CurrentDomain.BaseDirectory;
     static readonly List<Voucher> vouchers = new List<Voucher>();
