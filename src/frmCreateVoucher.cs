@@ -209,9 +209,9 @@ namespace CalsaVel
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                XtraMessageBox.Show("Error mailing voucher: " + ex.Message, "e-Mail", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -95,6 +95,17 @@ namespace CalsaVel.Tests
     }
 
     [Fact]
+    public void MailWithNoTempFolderShowsTheError()
+    {
+      frmCreateVoucher form = Ui.OpenWithVoucher();
+      string temp = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp");
+      if (Directory.Exists(temp))
+        Directory.Delete(temp, true);
+      form.Press("btnMail");
+      Assert.StartsWith("Error mailing voucher: ", Ui.Answer("e-Mail"));
+    }
+
+    [Fact]
     public void MailWithNoAddressIsRefused()
     {
       frmSendMailC mail = OpenMail(out string file);
