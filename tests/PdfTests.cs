@@ -14,6 +14,9 @@ namespace CalsaVel.Tests
   {
     readonly Service service;
 
+    // The e-mail button's Temp folder beside the running exe, which here is the test host's.
+    static readonly string Temp = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp");
+
     public PdfTests(Service service)
     {
       this.service = service;
@@ -70,9 +73,8 @@ namespace CalsaVel.Tests
     {
       frmCreateVoucher form = Ui.OpenWithVoucher();
       int id = form.On(() => form.Field<GetVoucherResponse>("responseV").VoucherID);
-      // The folder beside the running exe, which here is the test host's.
-      file = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp", "Gift Voucher - " + id + ".pdf");
-      Directory.CreateDirectory(Path.GetDirectoryName(file));
+      file = Path.Combine(Temp, "Gift Voucher - " + id + ".pdf");
+      Directory.CreateDirectory(Temp);
       File.Delete(file);
       form.Press("btnMail");
       return Ui.Find<frmSendMailC>();
@@ -98,9 +100,8 @@ namespace CalsaVel.Tests
     public void MailWithNoTempFolderShowsTheError()
     {
       frmCreateVoucher form = Ui.OpenWithVoucher();
-      string temp = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Temp");
-      if (Directory.Exists(temp))
-        Directory.Delete(temp, true);
+      if (Directory.Exists(Temp))
+        Directory.Delete(Temp, true);
       form.Press("btnMail");
       Assert.StartsWith("Error mailing voucher: ", Ui.Answer("e-Mail"));
     }
