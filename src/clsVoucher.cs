@@ -18,9 +18,7 @@ namespace CalsaVel
   {
     public static async System.Threading.Tasks.Task<GetSponsorListResponse> GetSponsorList()
     {
-      var request = new GetSponsorListRequest();
-      request = CreateSponsorListRequest();
-      var response = new GetSponsorListResponse();
+      var request = CreateSponsorListRequest();
 
       return await RestService.RequestSponsorList(request);
     }
@@ -36,9 +34,7 @@ namespace CalsaVel
     }
     public static async System.Threading.Tasks.Task<GetUpdateSponsorResponse> UpdateSponsor(Sponsor sponsor)
     {
-      var request = new UpdateSponsorRequest();
-      request = CreateUpdateRequest(sponsor);
-      var response = new GetUpdateSponsorResponse();
+      var request = CreateUpdateRequest(sponsor);
       
       return await RestService.RequestUpdateSponsor(request);
     }
@@ -63,9 +59,7 @@ namespace CalsaVel
     }
     public static async System.Threading.Tasks.Task<GetVoucherResponse> GetVoucher(VoucherRequest vreq)
     {
-      var request = new GetVoucherRequest();
-      request = CreateVoucherRequest(vreq);
-      var response = new GetVoucherResponse();
+      var request = CreateVoucherRequest(vreq);
 
       return await RestService.GetVoucher(request);
     }
@@ -82,9 +76,7 @@ namespace CalsaVel
     }
     public static async System.Threading.Tasks.Task<GetVoucherBalanceResponse> GetVoucherBalance(string Barcode)
     {
-      var request = new GetVoucherBalanceRequest();
-      request = CreateVoucherBalanceRequest(Barcode);
-      var response = new GetVoucherBalanceResponse();
+      var request = CreateVoucherBalanceRequest(Barcode);
 
       return await RestService.GetVoucherBalance(request);
     }
@@ -101,9 +93,7 @@ namespace CalsaVel
     }
     public static async System.Threading.Tasks.Task<GetVoucherredemptionResponse> GetRedeemVoucher(VoucherDeduct voucherDeduct)
     {
-      var request = new GetVoucherRedemptionRequest();
-      request = CreateVoucherDeductRequest(voucherDeduct);
-      var response = new GetVoucherredemptionResponse();
+      var request = CreateVoucherDeductRequest(voucherDeduct);
 
       return await RestService.GetRedeemVoucher(request);
     }
