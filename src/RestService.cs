@@ -31,8 +31,7 @@ namespace CalsaVel
         string sponsorrequest = Uri.EscapeDataString(BuildSponsorList(request));
         // config.URL is joined directly to the endpoint name, so it must end with a path separator
         // for the result to form a valid path.
-        GetSponsorListResponse res = await GetResponse<GetSponsorListResponse>(config.URL + "GetSponsorListRequest" + "?sponsorListRequest=" + sponsorrequest);
-        return res;
+        return await GetResponse<GetSponsorListResponse>(config.URL + "GetSponsorListRequest" + "?sponsorListRequest=" + sponsorrequest);
       }
       catch (Exception ex)
       {
@@ -41,7 +40,6 @@ namespace CalsaVel
     }
     public static string BuildSponsorList(GetSponsorListRequest request)
     {
-      string connectStr = string.Empty;
       // Default Json.NET settings are used, so property names go out as declared on the request
       // classes.
       return JsonConvert.SerializeObject(request);
@@ -53,8 +51,7 @@ namespace CalsaVel
         var config = VoucherDL.GetVoucherConfig();
         string branchrequest = Uri.EscapeDataString(BuildUpdateSponsor(request));
 
-        GetUpdateSponsorResponse res = await GetResponse<GetUpdateSponsorResponse>(config.URL + "UpdateSponsorRequest" + "?updateSponsorRequest=" + branchrequest);
-        return res;
+        return await GetResponse<GetUpdateSponsorResponse>(config.URL + "UpdateSponsorRequest" + "?updateSponsorRequest=" + branchrequest);
       }
       catch (Exception ex)
       {
@@ -63,7 +60,6 @@ namespace CalsaVel
     }
     public static string BuildUpdateSponsor(UpdateSponsorRequest request)
     {
-      string connectStr = string.Empty;
       return JsonConvert.SerializeObject(request);
     }
     #endregion
@@ -75,8 +71,7 @@ namespace CalsaVel
       {
         var config = VoucherDL.GetVoucherConfig();
         string branchrequest = Uri.EscapeDataString(BuildVoucherRequest(request));
-        GetVoucherResponse res = await GetResponse<GetVoucherResponse>(config.URL + "RequestAVoucherRequest" + "?requestAVoucherRequest=" + branchrequest);
-        return res;
+        return await GetResponse<GetVoucherResponse>(config.URL + "RequestAVoucherRequest" + "?requestAVoucherRequest=" + branchrequest);
       }
       catch (Exception ex )
       {
@@ -85,7 +80,6 @@ namespace CalsaVel
     }
     public static string BuildVoucherRequest(GetVoucherRequest request)
     {
-      string connectStr = string.Empty;
       return JsonConvert.SerializeObject(request);
     }
     public static async Task<GetVoucherBalanceResponse> GetVoucherBalance(GetVoucherBalanceRequest request)
@@ -94,8 +88,7 @@ namespace CalsaVel
       {
         var config = VoucherDL.GetVoucherConfig();
         string branchrequest = Uri.EscapeDataString(BuildVoucherBalanceRequest(request));
-        GetVoucherBalanceResponse res = await GetResponse<GetVoucherBalanceResponse>(config.URL + "GetVoucherBalanceRequest" + "?getVoucherBalanceRequest=" + branchrequest);
-        return res;
+        return await GetResponse<GetVoucherBalanceResponse>(config.URL + "GetVoucherBalanceRequest" + "?getVoucherBalanceRequest=" + branchrequest);
       }
       catch (Exception ex)
       {
@@ -104,7 +97,6 @@ namespace CalsaVel
     }
     public static string BuildVoucherBalanceRequest(GetVoucherBalanceRequest request)
     {
-      string connectStr = string.Empty;
       return JsonConvert.SerializeObject(request);
     }
     public static async Task<GetVoucherredemptionResponse> GetRedeemVoucher(GetVoucherRedemptionRequest request)
@@ -115,8 +107,7 @@ namespace CalsaVel
         string voucherrequest = Uri.EscapeDataString(BuildRedeemVoucherRequest(request));
         // Redemption is sent as a GET like the read-only calls, so the deduction details travel in
         // the URL.
-        GetVoucherredemptionResponse res = await GetResponse<GetVoucherredemptionResponse>(config.URL + "RedeemVoucherRequest" + "?redeemVoucherRequest=" + voucherrequest);
-        return res;
+        return await GetResponse<GetVoucherredemptionResponse>(config.URL + "RedeemVoucherRequest" + "?redeemVoucherRequest=" + voucherrequest);
       }
       catch (Exception ex)
       {
@@ -125,7 +116,6 @@ namespace CalsaVel
     }
     public static string BuildRedeemVoucherRequest(GetVoucherRedemptionRequest request)
     {
-      string connectStr = string.Empty;
       return JsonConvert.SerializeObject(request);
     }
 
