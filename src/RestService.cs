@@ -49,9 +49,9 @@ namespace CalsaVel
       try
       {
         var config = VoucherDL.GetVoucherConfig();
-        string branchrequest = Uri.EscapeDataString(BuildUpdateSponsor(request));
+        string sponsorrequest = Uri.EscapeDataString(BuildUpdateSponsor(request));
 
-        return await GetResponse<GetUpdateSponsorResponse>(config.URL + "UpdateSponsorRequest" + "?updateSponsorRequest=" + branchrequest);
+        return await GetResponse<GetUpdateSponsorResponse>(config.URL + "UpdateSponsorRequest" + "?updateSponsorRequest=" + sponsorrequest);
       }
       catch (Exception ex)
       {
@@ -70,8 +70,8 @@ namespace CalsaVel
       try
       {
         var config = VoucherDL.GetVoucherConfig();
-        string branchrequest = Uri.EscapeDataString(BuildVoucherRequest(request));
-        return await GetResponse<GetVoucherResponse>(config.URL + "RequestAVoucherRequest" + "?requestAVoucherRequest=" + branchrequest);
+        string voucherrequest = Uri.EscapeDataString(BuildVoucherRequest(request));
+        return await GetResponse<GetVoucherResponse>(config.URL + "RequestAVoucherRequest" + "?requestAVoucherRequest=" + voucherrequest);
       }
       catch (Exception ex )
       {
@@ -87,8 +87,8 @@ namespace CalsaVel
       try
       {
         var config = VoucherDL.GetVoucherConfig();
-        string branchrequest = Uri.EscapeDataString(BuildVoucherBalanceRequest(request));
-        return await GetResponse<GetVoucherBalanceResponse>(config.URL + "GetVoucherBalanceRequest" + "?getVoucherBalanceRequest=" + branchrequest);
+        string balancerequest = Uri.EscapeDataString(BuildVoucherBalanceRequest(request));
+        return await GetResponse<GetVoucherBalanceResponse>(config.URL + "GetVoucherBalanceRequest" + "?getVoucherBalanceRequest=" + balancerequest);
       }
       catch (Exception ex)
       {
