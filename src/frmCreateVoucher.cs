@@ -188,23 +188,23 @@ namespace CalsaVel
                         // stay identical.
                         doc.Save(filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf"));
 
-                        frmSendMailC newExpensePaymentSendMail = new frmSendMailC();
+                        frmSendMailC sendMail = new frmSendMailC();
 
-                        newExpensePaymentSendMail.MTypeNumber = this.SponsorCode.ToString();
+                        sendMail.MTypeNumber = this.SponsorCode.ToString();
 
-                        newExpensePaymentSendMail.IsNew = true;
+                        sendMail.IsNew = true;
 
-                        newExpensePaymentSendMail.MailAttachment = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
+                        sendMail.MailAttachment = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
 
-                        newExpensePaymentSendMail.MType = eNums.MailType.GUEST;
+                        sendMail.MType = eNums.MailType.GUEST;
 
-                        newExpensePaymentSendMail.iSubject = "GIFT VOUCHER";
+                        sendMail.iSubject = "GIFT VOUCHER";
 
-                        newExpensePaymentSendMail.PDFFile = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
+                        sendMail.PDFFile = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
 
                         // Show is modeless, so the mail form outlives this using block and works
                         // from the saved file, not from the stream.
-                        newExpensePaymentSendMail.Show();
+                        sendMail.Show();
                     }
                 }
 
