@@ -171,7 +171,7 @@ namespace CalsaVel
 
                 // Gives a path such as "<exe folder>\Temp\". The folder must already exist,
                 // because the save call below does not create it.
-                filePath += @"\Temp" + @"\";
+                filePath += @"\Temp\";
 
                 if (responseV == null || responseV.voucher == null)
                 {
@@ -186,7 +186,7 @@ namespace CalsaVel
                         // With VoucherID 1234 this writes "Gift Voucher - 1234.pdf". The same path
                         // is built again for the attachment and for PDFFile, so all three must
                         // stay identical.
-                        doc.Save(filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf"));
+                        doc.Save(filePath + "Gift Voucher - " + responseV.VoucherID.ToString() + ".pdf");
 
                         frmSendMailC sendMail = new frmSendMailC();
 
@@ -194,13 +194,13 @@ namespace CalsaVel
 
                         sendMail.IsNew = true;
 
-                        sendMail.MailAttachment = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
+                        sendMail.MailAttachment = filePath + "Gift Voucher - " + responseV.VoucherID.ToString() + ".pdf";
 
                         sendMail.MType = eNums.MailType.GUEST;
 
                         sendMail.iSubject = "GIFT VOUCHER";
 
-                        sendMail.PDFFile = filePath + ("Gift Voucher" + (" - " + responseV.VoucherID.ToString()) + ".pdf");
+                        sendMail.PDFFile = filePath + "Gift Voucher - " + responseV.VoucherID.ToString() + ".pdf";
 
                         // Show is modeless, so the mail form outlives this using block and works
                         // from the saved file, not from the stream.
